@@ -1,0 +1,11 @@
+namespace GooglePlayGames.BasicApi
+{
+    /// <summary>
+    /// ReadCacheOrNetwork is 0, so it is the default value of a DataSource.
+    /// </summary>
+    public enum DataSource
+    {
+        ReadCacheOrNetwork = 0,
+        ReadNetworkOnly = 1
+    }
+}
