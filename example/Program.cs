@@ -208,7 +208,7 @@ public static class Program {
 		shop.CurrentItem = Make("VerifyCar", verify).AddComponent<Image>();
 		shop.Cars = cars;
 		shop.Colors = Named(n => new Material { name = n }, "Red", "Blue", "Green", "Yellow");
-		int[] costs = { 0, 500, 1000, 20000 };
+		int[] costs = { 0, 200, 400, 20000 };
 		shop.Items = new Item[costs.Length];
 		for (int i = 0; i < costs.Length; i++) {
 			Item item = shop.Items[i] = Make("Item" + i, shop.gameObject).AddComponent<Item>();
@@ -249,6 +249,8 @@ public static class Program {
 
 	private static string Describe(Component c, string name) {
 		switch (c) {
+		case Transform road when name == "Road":
+			return "road z: " + road.position.z.ToString("0.##");
 		case Text text:
 			return "text " + name + ": " + text.text.Replace("\n", "").Replace("  ", " ");
 		case Animator anim when c.tag != "Clown":
@@ -268,7 +270,7 @@ public static class Program {
 		case AudioSource audio:
 			return "volume " + name + ": " + audio.volume;
 		case Sort sort:
-			return "row " + name + ": " + string.Join(", ", (sort.objects ?? new GameObject[0]).Select(x => (x.tag + " " + x.transform.position.x + " " + string.Join(" ", x.GetComponent<Animator>()?.triggers ?? Enumerable.Empty<string>())).Trim()));
+			return "row " + name + " z " + sort.transform.position.z.ToString("0.##") + ": " + string.Join(", ", (sort.objects ?? new GameObject[0]).Select(x => (x.tag + " " + x.transform.position.x + " " + string.Join(" ", x.GetComponent<Animator>()?.triggers ?? Enumerable.Empty<string>())).Trim()));
 		}
 		return null;
 	}

@@ -321,13 +321,13 @@ public class GameController : MonoBehaviour {
 		if(!Social.localUser.authenticated){
 			Social.localUser.Authenticate((bool success) => {
 				if(success){
-					PlayGamesPlatform.Instance.ShowLeaderboardUI("YOUR_LEADERBOARD_ID"); 
+					PlayGamesPlatform.Instance.ShowLeaderboardUI(GPGSIds.leaderboard_highscore); 
 				}
 				
 			});
 		}
 		else{
-			PlayGamesPlatform.Instance.ShowLeaderboardUI("YOUR_LEADERBOARD_ID");
+			PlayGamesPlatform.Instance.ShowLeaderboardUI(GPGSIds.leaderboard_highscore);
 		}
 	}
 	public void showAchievement(){
@@ -349,7 +349,7 @@ public class GameController : MonoBehaviour {
 	public void postToLeaderboard(int value){
 		//posts value to googleleaderboard to add to highscores
 		// Locationhack:  here mostly you will insert the score counter
-		Social.ReportScore(value,"YOUR_LEADERBOARD_ID", (bool success) => {
+		Social.ReportScore(value,GPGSIds.leaderboard_highscore, (bool success) => {
 		});
 	}
 	
@@ -419,23 +419,23 @@ public class GameController : MonoBehaviour {
 			postToLeaderboard(Points);
 			// Only the highest coin and point tier reached is reported on this run.
 			if(Shop.COINS >50000){
-				Social.ReportProgress("YOUR_ACHIEVEMENT_ID_COINS_50000",100.0f,(bool success) => {
+				Social.ReportProgress(GPGSIds.achievement_50000_coins,100.0f,(bool success) => {
 				});
 			}
 			else if(Shop.COINS >10000){
-				Social.ReportProgress("YOUR_ACHIEVEMENT_ID_COINS_10000",100.0f,(bool success) => {
+				Social.ReportProgress(GPGSIds.achievement_10000_coins,100.0f,(bool success) => {
 				});
 			}
 			
 			if(Points >900){
-				Social.ReportProgress("YOUR_ACHIEVEMENT_ID_POINTS_900",100.0f,(bool success) => {
+				Social.ReportProgress(GPGSIds.achievement_900_badge,100.0f,(bool success) => {
 				});
 			}
 			else if(Points>300){
-				Social.ReportProgress("YOUR_ACHIEVEMENT_ID_POINTS_300",100.0f,(bool success) => {
+				Social.ReportProgress(GPGSIds.achievement_300_badge,100.0f,(bool success) => {
 				});
 			}else if(Points > 100){
-				Social.ReportProgress("YOUR_ACHIEVEMENT_ID_POINTS_100",100.0f,(bool success) => {
+				Social.ReportProgress(GPGSIds.achievement_100_badge,100.0f,(bool success) => {
 				});
 			}
 			

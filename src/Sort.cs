@@ -37,7 +37,7 @@ public class Sort : MonoBehaviour {
 
 	public void SortObjects(bool standup)
 	{
-		int nr = Random.Range (0, 5);
+		int nr = Random.Range (0, 6);
 
 		// Each case assigns a different order of lanes. With two objects only the first two lanes
 		// of the order are used, which leaves one lane free.
