@@ -251,7 +251,7 @@ namespace UnityEngine {
 		}
 
 		private static void Call(MonoBehaviour behaviour, string methodName) {
-			if (behaviour.started && behaviour.gameObject.activeInHierarchy && objects.Contains(behaviour.gameObject)) {
+			if (behaviour.started && behaviour.gameObject.activeInHierarchy) {
 				behaviour.GetType().GetMethod(methodName, Members, Type.EmptyTypes)?.Invoke(behaviour, null);
 			}
 		}
@@ -455,10 +455,8 @@ namespace UnityEngine {
 	}
 
 	public class Sprite : Object {
-		public Texture2D texture;
-
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) {
-			return new Sprite { name = "sprite of " + texture.width + " x " + texture.height, texture = texture };
+			return new Sprite { name = "sprite of " + texture.width + " x " + texture.height };
 		}
 	}
 
