@@ -266,7 +266,7 @@ namespace UnityEngine {
 		public static float deltaTime { get; internal set; }
 		public static float timeScale = 1f;
 		public static float timeSinceLevelLoad { get; internal set; }
-		public static int frameCount { get; internal set; }
+		internal static int frameCount;
 	}
 
 	public enum TouchPhase { Began }
