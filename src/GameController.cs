@@ -209,7 +209,7 @@ public class GameController : MonoBehaviour {
 			{
 				Speed.z = minZSpeed;
 			}
-			else if(Speed.z<10)
+			else if(Speed.z>-10)
 			{
 				Speed.Set(0,0, Speed.z-4*Time.deltaTime);
 			}
@@ -417,12 +417,12 @@ public class GameController : MonoBehaviour {
 		if(Social.localUser.authenticated)
 		{
 			postToLeaderboard(Points);
-			// Only the highest coin and point tier reached is reported on this run.
+			// Every coin and point tier reached is reported on this run.
 			if(Shop.COINS >50000){
 				Social.ReportProgress(GPGSIds.achievement_50000_coins,100.0f,(bool success) => {
 				});
 			}
-			else if(Shop.COINS >10000){
+			if(Shop.COINS >10000){
 				Social.ReportProgress(GPGSIds.achievement_10000_coins,100.0f,(bool success) => {
 				});
 			}
@@ -431,10 +431,11 @@ public class GameController : MonoBehaviour {
 				Social.ReportProgress(GPGSIds.achievement_900_badge,100.0f,(bool success) => {
 				});
 			}
-			else if(Points>300){
+			if(Points>300){
 				Social.ReportProgress(GPGSIds.achievement_300_badge,100.0f,(bool success) => {
 				});
-			}else if(Points > 100){
+			}
+			if(Points > 100){
 				Social.ReportProgress(GPGSIds.achievement_100_badge,100.0f,(bool success) => {
 				});
 			}

@@ -47,7 +47,7 @@ public class GoogleAds {
 
 	public void showIntAd()
 	{
-		if(interstitial.IsLoaded()){
+		if(interstitial!=null && interstitial.IsLoaded()){
 			interstitial.Show();
 			intloaded = false;
 		}else{
@@ -76,6 +76,7 @@ public class GoogleAds {
 		if(interstitial!=null)
 			{
 				interstitial.Destroy();
+				interstitial = null;
 			}
 	}
 	/// <summary>
@@ -125,6 +126,7 @@ public class GoogleAds {
 		if(bannerView!=null)
 		{
 			bannerView.Destroy();
+			bannerView = null;
 		}
 
 

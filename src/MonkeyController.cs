@@ -130,8 +130,12 @@ public class MonkeyController : MonoBehaviour
                 gc.SM.PlaySound(3);
                 break;
             default:
-                // A run of several obstacle triggers in one crash calls game over again, counting
-                // extra deaths and coins.
+                // Only the first obstacle contact ends the run; further triggers of the same crash, or
+                // after game over, count no extra deaths or coins.
+                if(GameController.GAMEOVER)
+                {
+                    break;
+                }
                 gc.showGameOverScreen();
                 gc.SM.StopPlay();
                 gc.SM.PlaySound(2);

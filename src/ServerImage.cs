@@ -66,6 +66,10 @@ public class ServerImage : MonoBehaviour {
 	{
 		WWW www = new WWW (URLGetAdID);
 		yield return www;
+		// A failed request changes nothing, and DONE stays false so that the next scene load asks again.
+		if (www.error != null) {
+			yield break;
+		}
 		// If the text does not parse, TryParse sets newAdNr to 0.
 		int.TryParse (www.text,out newAdNr);
 		if (newAdNr != lastAdNr) {
@@ -97,7 +101,9 @@ public class ServerImage : MonoBehaviour {
 			print (www.error);
 			if (www.error == null) {
 				
-				Sprite spr = Sprite.Create (www.texture, new Rect (0, 0, www.texture.width, www.texture.height),new Vector2(0.5f, 0.5f));
+				// Each read of www.texture makes a new texture, so it is read once.
+				Texture2D tex = www.texture;
+				Sprite spr = Sprite.Create (tex, new Rect (0, 0, tex.width, tex.height),new Vector2(0.5f, 0.5f));
 				imgToUpdate.sprite = spr;
 				Instantiate (new GameObject ("ImageForAd"));
 				GameObject goImg = GameObject.Find ("ImageForAd");

@@ -14,6 +14,7 @@ public class Tests {
 	private const string Begin = Start + "touch 360 300\nframes 2\nsend Main Camera SetGameState 3\nframes 2\n";
 	private const string Clown = "hit easy0-row0-clown\n";
 	private const string Crash = "hit easy0-row0-cone\n";
+	private const string Death = Crash + "send GameController Replay\n";
 
 	[Fact]
 	public void SplashCapsTheWidthAndLoadsTheStartScreen() {
@@ -64,7 +65,7 @@ public class Tests {
 
 	[Fact]
 	public void RoadSwapsItsRearSegmentAndKeepsToTheTopSpeed() {
-		string[] shows = Run(Begin + "frames 55\nshow\nframes 5\nshow\nframes 900\nshow\nframes 60\nshow").Split("state: ");
+		string[] shows = Run(Begin + "frames 55\nshow\nframes 5\nshow\nframes 1500\nshow\nframes 60\nshow").Split("state: ");
 		Assert.Contains("row easy0-row0 z 3", shows[1]);
 		Assert.Matches("row easy0-row0 z 4.*: Clown [-.0-9]+ StandUp", shows[2]);
 		Assert.Matches("row easy0-row1 z 4.*: Obstacle [-.0-9]+, Clown [-.0-9]+ StandUp, Clown [-.0-9]+\n", shows[2]);
@@ -94,7 +95,7 @@ public class Tests {
 
 	[Fact]
 	public void AnyOtherHitEndsTheRun() {
-		string output = Run(Start + "send GameController showLeaderboard\n" + string.Concat(Enumerable.Repeat(Clown, 101)) + Crash + "show");
+		string output = Run(Start + "send GameController showLeaderboard\n" + string.Concat(Enumerable.Repeat(Clown, 101)) + Crash + "hit easy0-row1-cone\nshow");
 		Assert.Contains("state: GameOverMenu", output);
 		Assert.Contains("GAMEOVER: True", output);
 		Assert.Contains("text Highscore: 101\n", output);
@@ -121,8 +122,8 @@ public class Tests {
 
 	[Fact]
 	public void InterstitialAndRateUsComeWithTheDeaths() {
-		string three = Crash + Crash + Crash, nine = three + three + three;
-		string[] shows = Run(Start + three + "show\n" + Crash + "show\n" + Crash + "show\n" + three + Crash + "show\nsend GameController OpenRateURL false\nshow\n" + nine + "show").Split("state: ");
+		string three = Death + Death + Death, nine = three + three + three;
+		string[] shows = Run(Start + three + "show\n" + Death + "show\n" + Death + "show\n" + three + Death + "show\nsend GameController OpenRateURL false\nshow\n" + nine + "show").Split("state: ");
 		Assert.DoesNotContain("InterstitialAd", shows[0]);
 		Assert.Contains("InterstitialAd.LoadAd", shows[1]);
 		Assert.DoesNotContain("InterstitialAd.Show", shows[1]);
@@ -234,7 +235,7 @@ public class Tests {
 
 	[Fact]
 	public void RateUsOpensTheRatingPage() {
-		string[] shows = Run(Start + string.Concat(Enumerable.Repeat(Crash, 9)) + "send GameController OpenRateURL true\nshow").Split("state: ");
+		string[] shows = Run(Start + string.Concat(Enumerable.Repeat(Death, 9)) + "send GameController OpenRateURL true\nshow").Split("state: ");
 		Assert.Contains("Application.OpenURL http://update.example/2RedirectAndroid.php", shows[0]);
 		Assert.Contains("active RateUs: False", shows[1]);
 		Assert.Contains("pref AppAlreadyRated: 1", shows[1]);
@@ -265,6 +266,8 @@ public class Tests {
 		Assert.Contains("404 Not Found", same[1]);
 		Assert.Contains("Application.OpenURL http://update.gamestudio.example/1RedirectAndroid.php", same[1]);
 		Assert.Contains("image PromoImage: \n", same[2]);
+		File.Delete(Path.Combine(folder, "2AdText.php"));
+		Assert.Contains("Application.OpenURL http://update.gamestudio.example/1RedirectAndroid.php", Served(folder, events).Split("state: ")[1]);
 	}
 
 	[Fact]
