@@ -12,7 +12,7 @@ public class BackgroundMusic : MonoBehaviour {
         // Kept across scene loads so the music does not restart when the "Level" scene reloads; a
         // later copy destroys itself once STARTED is set.
         DontDestroyOnLoad(gameObject);
-        aSource = (AudioSource)GetComponent<AudioSource>();
+        aSource = GetComponent<AudioSource>();
 
        // If sound is off at first start, STARTED stays false, so the next loaded copy may still
        // start playing.

@@ -165,8 +165,7 @@ public class GameController : MonoBehaviour {
 			if(Input.touchCount > 0){
 				Touch t = Input.GetTouch(0);
 				if(t.phase == TouchPhase.Began){
-					Touch myTouch = Input.GetTouch(0);
-					Vector2 touch = myTouch.position;
+					Vector2 touch = t.position;
 					//a touch is ok if its below the 80% of the screen height
 					if (touch.y < Screen.height * 0.8f)
 						{
@@ -221,14 +220,14 @@ public class GameController : MonoBehaviour {
 
 				// The road moves rather than the car; it is scaled by deltaTime twice, once in the
 				// Speed change and once here.
-				MoveObject.transform.Translate(Speed*Time.deltaTime);
+				MoveObject.Translate(Speed*Time.deltaTime);
 
 				// Once the rear segment's anchor passes z 18 it is behind the camera, so that
 				// segment is moved in front of the other one.
 				if(lastAnkor.position.z < 18)
 				{
 					//translate last GameObjectTreeTrunk infront to the nextTreeTrunk
-					LastTreeTrunk.transform.position = nextAnkor.transform.position;
+					LastTreeTrunk.transform.position = nextAnkor.position;
 
 					//nextanker ist nun das letzte.. deswegen austauschen
 					tempTreeTrunk = LastTreeTrunk;
@@ -387,11 +386,11 @@ public class GameController : MonoBehaviour {
 		{
 			PlayerPrefs.SetInt("Highscore",Points);
 			txtHighscore.text = "" + Points;
-			txtNewHS.gameObject.SetActive(true);
+			txtNewHS.SetActive(true);
 		}
 		else{
 			txtHighscore.text = "" + PlayerPrefs.GetInt("Highscore");
-			txtNewHS.gameObject.SetActive(false);
+			txtNewHS.SetActive(false);
 		}
 		//add Coins and show on gameover screen
 		newCoins = Points * 2;

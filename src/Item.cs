@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class Item : MonoBehaviour {
 
 	public enum ItemType{Car,Clown};
-	public Item.ItemType Type;
+	public ItemType Type;
 	
 	public int id; //item id
 	public int cost; //item costs
@@ -24,7 +24,7 @@ public class Item : MonoBehaviour {
 		GameController gc = GameObject.Find ("GameController").GetComponent <GameController>();
 		switch(Type)
 		{
-		case Item.ItemType.Car:
+		case ItemType.Car:
 
 			activ = true;
 
@@ -39,7 +39,7 @@ public class Item : MonoBehaviour {
 			gc.UpdateCar();
 			
 			break;
-		case Item.ItemType.Clown: //obsolete
+		case ItemType.Clown: //obsolete
 			
 			break;
 		}

@@ -11,7 +11,7 @@ public class SplashScreen : MonoBehaviour {
 			SCREEN_WIDTH_STANDARD = Screen.width;
 			SCREEN_HEIGHT_STANDARD = Screen.height;
 		}
-		float multiplier = (float)Screen.height / (float)Screen.width; 
+		float multiplier = (float)Screen.height / Screen.width; 
 		// The width is capped at 1280 and the aspect ratio is kept. For example, 1440x2560 gives a
 		// multiplier of about 1.778, so the result is 1280x2275 after truncation.
 		if (Screen.width > 1280) {
