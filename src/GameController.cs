@@ -102,7 +102,7 @@ public class GameController : MonoBehaviour {
 		txtPoints.text = "0";
 		Points = 0;
 		PAUSE = true;
-		GoogleAds.Instance.showBVAdd(false);
+		GoogleAds.Instance.showBVAd(false);
 
         // A first launch has no saved model, so CARMODEL falls back to 1, the first car.
         ActivItem = PlayerPrefs.GetInt("Sprite", 0);
@@ -361,7 +361,7 @@ public class GameController : MonoBehaviour {
 		DeathCounter++;
 		AbsolutDeathCounter++;
 		//show Bannerad
-		GoogleAds.Instance.showBVAdd(true);
+		GoogleAds.Instance.showBVAd(true);
 		// show interstitial
 		if(GoogleAds.Instance.intloaded)
 		{
@@ -369,7 +369,7 @@ public class GameController : MonoBehaviour {
 			GameController.DeathCounter =0;
 		}else if(GameController.DeathCounter >=4)
 		{
-			GoogleAds.Instance.loadIntAdd();
+			GoogleAds.Instance.loadIntAd();
 			GameController.DeathCounter =0;
 		}
 
@@ -488,7 +488,7 @@ public class GameController : MonoBehaviour {
 	}
 	public void Replay()
 	{
-		GoogleAds.Instance.showBVAdd(false);
+		GoogleAds.Instance.showBVAd(false);
 		MenuAnims.SetBool("GameOver", false);
 		GAMEOVER = false;
 		PAUSE = true;
@@ -502,7 +502,7 @@ public class GameController : MonoBehaviour {
 	}
 	public void ShowShop()
 	{
-		GoogleAds.Instance.showBVAdd(false);
+		GoogleAds.Instance.showBVAd(false);
 		PAUSE = true;
 		goStart.SetActive(true);
 		MenuAnims.SetBool("Replay", false);

@@ -7,7 +7,7 @@ public class GoogleAds {
 	private BannerView bannerView;
 	public bool intloaded;
 	private string adBannerID=string.Empty; // your ad id
-	private string adInitID = string.Empty; // your ad id
+	private string adInterstitialID = string.Empty; // your ad id
 
 	#region Singleton
 	/// <summary>
@@ -17,7 +17,7 @@ public class GoogleAds {
 	{
 		_instance = this;
 		adBannerID = "YOUR_BANNER_AD_UNIT_ID";
-		adInitID = "YOUR_INTERSTITIAL_AD_UNIT_ID";
+		adInterstitialID = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 	}
 
 	private static GoogleAds _instance = null;
@@ -51,12 +51,12 @@ public class GoogleAds {
 			interstitial.Show();
 			intloaded = false;
 		}else{
-			loadIntAdd();
+			loadIntAd();
 		}
 	}
 
 	/// loading new interstitial and remove old one
-	public void loadIntAdd()
+	public void loadIntAd()
 	{
 			// The old ad is destroyed before it is replaced so that its native resources are
 			// released.
@@ -64,7 +64,7 @@ public class GoogleAds {
 				interstitial.Destroy();
 			}
 
-			interstitial = new InterstitialAd(adInitID);
+			interstitial = new InterstitialAd(adInterstitialID);
 			interstitial.OnAdLoaded += HandleAdLoaded;
 			AdRequest request = new AdRequest.Builder().Build();
 			interstitial.LoadAd(request);
@@ -84,7 +84,7 @@ public class GoogleAds {
 	/// val equals show yes/no
 	/// </summary>
 	/// <param name="val">If set to <c>true</c> val.</param>
-	public void loadBVAdd(bool val)
+	public void loadBVAd(bool val)
 	{
 
 		//load new BVArd if it exists delete first
@@ -100,7 +100,7 @@ public class GoogleAds {
 			bannerView.Hide();
 		}
 	}
-	public void showBVAdd(bool val)
+	public void showBVAd(bool val)
 	{
 		//if Bannerview exists.. we can set it visible or not visible
 		if(bannerView!=null)
@@ -117,7 +117,7 @@ public class GoogleAds {
 		else
 	    {
 				// With no banner yet, one is created and loaded, hidden unless val is true.
-				loadBVAdd(val); //if there is no BVI -> load a new BVAd
+				loadBVAd(val); //if there is no BVI -> load a new BVAd
 		}
 	}
 
